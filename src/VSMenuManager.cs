@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds no members and behaves exactly like MenuManager.
+/// </summary>
+public class VSMenuManager : MenuManager {
+}
