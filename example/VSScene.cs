@@ -111,7 +111,7 @@ public class VSScene {
 		menu.gameObject.SendMessage (method);
 	}
 
-	string Team (string logo) {
+	public string Team (string logo) {
 		Texture team = Get<UITexture> (logo).mainTexture;
 		return team == null ? "none" : team.name;
 	}

@@ -22,10 +22,6 @@ public class VSModeTests {
 		foreach (string line in lines) game.Run (line);
 	}
 
-	static string Team (VSScene scene, string logo) {
-		return scene.Get<UITexture> (logo).mainTexture.name;
-	}
-
 	static bool Shown (VSScene scene, string gameObject) {
 		return scene.Get<GameObject> (gameObject).activeSelf;
 	}
@@ -33,21 +29,21 @@ public class VSModeTests {
 	[Fact]
 	public void SquadButtonsWrapBothWays () {
 		Run ("host LocalPrevSquad");
-		Assert.Equal ("Wolves", Team (game.host, "localSquadLogo"));
+		Assert.Equal ("Wolves", game.host.Team ("localSquadLogo"));
 		Run ("host LocalNextSquad", "host LocalNextSquad");
-		Assert.Equal ("Eagles", Team (game.host, "localSquadLogo"));
+		Assert.Equal ("Eagles", game.host.Team ("localSquadLogo"));
 		Run ("guest VisitorPrevSquad");
-		Assert.Equal ("Wolves", Team (game.guest, "visitorSquadLogo"));
+		Assert.Equal ("Wolves", game.guest.Team ("visitorSquadLogo"));
 		Run ("guest VisitorNextSquad");
-		Assert.Equal ("Lions", Team (game.guest, "visitorSquadLogo"));
+		Assert.Equal ("Lions", game.guest.Team ("visitorSquadLogo"));
 	}
 
 	[Fact]
 	public void SquadPickShowsOnTheOtherScreen () {
 		Run ("host LocalNextSquad", "guest VisitorPrevSquad");
-		Assert.Equal ("Eagles", Team (game.guest, "localSquadLogo"));
+		Assert.Equal ("Eagles", game.guest.Team ("localSquadLogo"));
 		Assert.Equal (1, game.guest.Get<UITexture> ("localSquadLogo").GetComponent<SquadTextureSync> ().textureId);
-		Assert.Equal ("Wolves", Team (game.host, "visitorSquadLogo"));
+		Assert.Equal ("Wolves", game.host.Team ("visitorSquadLogo"));
 	}
 
 	[Fact]
@@ -71,8 +67,8 @@ public class VSModeTests {
 		Run ("host LocalNextSquad", "guest VisitorPrevSquad", "host CustomScreen");
 		Assert.True (Shown (game.host, "customScreen"));
 		Assert.False (Shown (game.host, "squadScreen"));
-		Assert.Equal ("Eagles", Team (game.host, "localCustom"));
-		Assert.Equal ("Wolves", Team (game.host, "visitorCustom"));
+		Assert.Equal ("Eagles", game.host.Team ("localCustom"));
+		Assert.Equal ("Wolves", game.host.Team ("visitorCustom"));
 	}
 
 	[Fact]
